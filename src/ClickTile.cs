@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it has no behaviour.
+/// </summary>
+public class ClickTile : MonoBehaviour {}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIMainMenu : MonoBehaviour {
+    public GameObject menu, lvls, authors;
+    public int AllLvl=12;
+
+    public void authorsOn()
+    {
+        authors.SetActive(true);
+        menu.SetActive(false);
+    }
+    public void ChooseLvl()
+    {
+        lvls.SetActive(true);
+        menu.SetActive(false);
+        // With no saved lvlWin value, only level 1 is shown.
+        int L = (PlayerPrefs.HasKey("lvlWin")) ? (PlayerPrefs.GetInt("lvlWin")) : (1);
+        for (int lvl = 1; lvl <= AllLvl; ++lvl)
+        {
+            bool isOpen = (lvl <= L) ? true : false;
+            // GameObject.Find sees only active objects, so lvls must be activated first. Buttons
+            // must be named lvl1 to lvlN.
+            GameObject lvSetActive = GameObject.Find("lvl" + lvl);
+            lvSetActive.SetActive(isOpen);
+        }
+    }
+    public void MainMenu()
+    {
+        lvls.SetActive(false);
+        authors.SetActive(false);
+        menu.SetActive(true);
+    }
+    public void Exit()
+    {
+        Application.Quit();
+    }
+}
