@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using GameAnalyticsSDK;
 
 /// <summary>
 /// Builds the analytics payload for a new user. Each public overload forwards to CreateNewUser and
