@@ -11,7 +11,7 @@ public class gnomes : Obj
     public List<Vector2> pathCaveCart; //переменная рута
     public List<Vector2> pathCartExit; //переменная рута
     public bool exitTelega;
-    public bool letsGo = true;
+    public bool letsGo;
     bool fall = true;
 
     void OnTriggerEnter(Collider other)
@@ -54,7 +54,7 @@ public class gnomes : Obj
 
     public void go()
     {
-        // letsGo starts true, so this only acts after something else has cleared it.
+        // letsGo starts false, so only the first call sets the gnome walking.
         if (!letsGo)
         {
             gameObject.GetComponent<Movable>().MoveByPath(pathInputCave);
