@@ -15,6 +15,7 @@ public class ice : MonoBehaviour
         if (other.tag == "enemy")
         {
             other.GetComponent<Monster>().speed *= 5;
+            other.GetComponent<Movable>().speed *= 5;
             
         }
     }
@@ -28,6 +29,7 @@ public class ice : MonoBehaviour
             // Division restores the speed only if nothing else changed it while the enemy was
             // inside.
             other.GetComponent<Monster>().speed /= 5;
+            other.GetComponent<Movable>().speed /= 5;
 
         }
     }

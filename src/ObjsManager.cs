@@ -62,6 +62,22 @@ public class ObjsManager : MonoBehaviour {
 		foreach (Saw sawn in sawAll) {
 			sawn.CustomUpdate(deltaTime);
 		}
+		List<Firegun> FiregunAll = GetAllComponents<Firegun>();
+		foreach (Firegun Firegunn in FiregunAll) {
+			Firegunn.CustomUpdate(deltaTime);
+		}
+		List<fireball> fireballAll = GetAllComponents<fireball>();
+		foreach (fireball fireballn in fireballAll) {
+			fireballn.CustomUpdate(deltaTime);
+		}
+		List<capcan> capcanAll = GetAllComponents<capcan>();
+		foreach (capcan capcann in capcanAll) {
+			capcann.CustomUpdate(deltaTime);
+		}
+		List<wall> wallAll = GetAllComponents<wall>();
+		foreach (wall walln in wallAll) {
+			walln.CustomUpdate(deltaTime);
+		}
 		List<MonstersSpawner> MonstersSpawnerAll = GetAllComponents<MonstersSpawner>();
 		foreach (MonstersSpawner MonstersSpawnern in MonstersSpawnerAll) {
 			MonstersSpawnern.CustomUpdate(deltaTime);

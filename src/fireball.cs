@@ -7,6 +7,10 @@ public class fireball : Obj
 {
     float speed;
     public int side = 1;
+    void Awake()
+    {
+        ObjsManager.instance.AddObj(this);
+    }
     void Start()
     {
        
@@ -37,7 +41,7 @@ public class fireball : Obj
         if (other.name == "wall")
         {
             // Matched by object name, not by tag as the other traps do.
-            Destroy(gameObject);
+            ObjsManager.instance.DestroyObj(this);
         }
      
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class wall : Obj
 {
-    int lives;
+    int lives = VariableStatic.livesWall;
     int damage;
     bool readyAttack = false;
 
@@ -15,7 +15,7 @@ public class wall : Obj
     {
         if (lives <= 0 )
         {
-            Destroy(gameObject);
+            ObjsManager.instance.DestroyObj(GetComponent<Traps>());
         }
         if (readyAttack)
         {
@@ -28,7 +28,7 @@ public class wall : Obj
         
         if (other.tag == "enemy" )
         {
-           other.GetComponent<Monster>().speed = 0;
+           other.GetComponent<Movable>().speed = other.GetComponent<Monster>().speed = 0;
             // Damage only grows, since exiting enemies never lower it.
             damage++;
             readyAttack = true;
@@ -39,8 +39,7 @@ public class wall : Obj
     IEnumerator attack()
     {
         readyAttack = false;
-        // lives starts at 0, so the first tick already makes it non-positive and the next update
-        // destroys the barricade.
+        // lives starts at livesWall, so the barricade breaks after that many hits.
         lives -= damage;
         print(lives);
         yield return new WaitForSeconds(1);
