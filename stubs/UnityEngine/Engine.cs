@@ -42,6 +42,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             quit = false;
             levelToLoad = -1;
+            SetMouse(new Vector3(Camera.screenWidth / 2, Camera.screenHeight / 2, 0), false, false);
             PlayerPrefs.values = null;
         }
 
