@@ -33,11 +33,13 @@ public class Host
         switch (words[0])
         {
             case "wait":
-                for (int i = (int)Math.Round(Number(words[1]) / Engine.step); i > 0 && !Quit; i--) Engine.Frame();
+                float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds);
+                for (int i = (int)Math.Round(seconds / Engine.step); i > 0 && !Quit; i--) Engine.Frame();
                 break;
             case "click":
             case "move":
-                Vector3? point = words.Length == 3 ? new Vector3(Number(words[1]), Number(words[2]), 0) : Named(rest);
+                Vector3? point = words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+                    && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y) ? new Vector3(x, y, 0) : Named(rest);
                 if (Camera.main == null || point == null)
                 {
                     Engine.Print("Nothing to " + words[0] + " there.");
@@ -70,8 +72,6 @@ public class Host
                 break;
         }
     }
-
-    static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
     static Vector3? Named(string name)
     {

@@ -126,7 +126,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { Check(); return go; } }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
