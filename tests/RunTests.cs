@@ -52,6 +52,20 @@ public class RunTests : Play
     }
 
     [Fact]
+    public void AWinWithGoldLostLightsFewerStarsAndAReplayUnlocksNoFurther()
+    {
+        PlayerPrefs.SetInt("lvlWin", 5);
+        Run("press ChooseLvl", "press lvl3", "wait 0.04");
+        NoGoblins();
+        Game.ColGoldInCave = 4;
+        Run("click door", "wait 35");
+
+        Assert.True(Shown("win"));
+        Assert.Equal(new[] { true, true, false }, GameObject.FindGameObjectsWithTag("stars").Select(s => s.GetComponent<Image>().color == Color.white));
+        Assert.Equal(5, PlayerPrefs.GetInt("lvlWin"));
+    }
+
+    [Fact]
     public void DoorsSpawnTheirWavesInOrderAndGoblinsStealKnockDownAndLeave()
     {
         Level(3);
