@@ -49,15 +49,15 @@ public class Host
                 Engine.Frame();
                 break;
             case "press":
-                GameObject button = Engine.Roots.SelectMany(Active).FirstOrDefault(g => g.name == rest && g.GetComponent<Button>() != null);
+                Button button = Engine.Roots.SelectMany(Active).Where(g => g.name == rest).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
                 if (button == null)
                 {
                     Engine.Print("No button " + rest + " is on screen.");
                     break;
                 }
                 Engine.SetMouse(Input.mousePosition, true, true);
-                try { button.GetComponent<Button>().onClick(); }
-                catch (Exception e) { Engine.Report(button.GetComponent<Button>(), "onClick", e); }
+                try { button.onClick(); }
+                catch (Exception e) { Engine.Report(button, "onClick", e); }
                 Engine.Frame();
                 break;
             case "show":

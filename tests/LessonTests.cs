@@ -47,7 +47,7 @@ public class LessonTests : Play
         Run("click door", "wait 1");
         Assert.False(Shown("Lesson_8") || Shown("LessonsBack"));
         Assert.True(GameObject.Find("gnome").transform.position.x > -6);
-        for (int i = 0; i < 1000 && !Shown("steel(Clone)"); i++) Run("wait 0.02");
+        Until(() => Shown("steel(Clone)"), 20);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("Lesson_9") && Shown("LessonsBack"));
         Assert.Equal(15, Order("steel(Clone)"));

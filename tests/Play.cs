@@ -42,6 +42,13 @@ public abstract class Play
     protected static VariableStatic Game { get { return VariableStatic.instance; } }
     protected static T[] All<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
 
+    // Runs frames until the condition holds, for at most the given seconds of play.
+    protected void Until(System.Func<bool> condition, float seconds = 30)
+    {
+        for (float t = 0; t < seconds && !condition(); t += Engine.step) Run("wait 0.02");
+        Assert.True(condition());
+    }
+
     // Keeps the goblins in their doors, so that the run has the gnome alone.
     protected static void NoGoblins()
     {

@@ -110,7 +110,7 @@ public class RunTests : Play
         Level(3);
         Place("BtnArbalet", 7.5f, -2);
         Run("click door");
-        for (int i = 0; i < 500 && !Shown("steel(Clone)"); i++) Run("wait 0.02");
+        Until(() => Shown("steel(Clone)"), 10);
         Assert.Equal(10, Get<steel>("steel(Clone)").colSteel);
         Assert.Equal("goblinDead", All<Monster>().Select(m => m.GetComponentInChildren<Animator>().last).First(a => a == "goblinDead"));
         Assert.Equal(75, Game.steel);

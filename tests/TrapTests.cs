@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using GameAnalyticsSDK;
 using UnityEngine;
@@ -13,12 +12,6 @@ public class TrapTests : Play
     static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
     static int[] Lives() { return All<MonstersLives>().Select(m => m.lives).ToArray(); }
     static string[] Designs() { return GA_Queue.Items.Select(i => (string)i.Value["event_id"]).ToArray(); }
-
-    void Until(Func<bool> condition, float seconds = 30)
-    {
-        for (float t = 0; t < seconds && !condition(); t += Engine.step) Run("wait 0.02");
-        Assert.True(condition());
-    }
 
     [Fact]
     public void AFloorTrapIsBoughtHeldAndPlacedOnAFreeTile()

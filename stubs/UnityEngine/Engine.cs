@@ -98,7 +98,7 @@ namespace UnityEngine
 
         internal static void Added(MonoBehaviour s)
         {
-            foreach (FieldInfo f in s.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo f in Serialized(s))
             {
                 if (f.GetValue(s) != null) continue;
                 if (f.FieldType.IsArray) f.SetValue(s, Array.CreateInstance(f.FieldType.GetElementType(), 0));
@@ -109,6 +109,9 @@ namespace UnityEngine
             scripts.Add(s);
             if (!loading && s.go.activeInHierarchy) Awake(s);
         }
+
+        // The fields the engine keeps for a script, as it serializes them: the public ones.
+        static FieldInfo[] Serialized(object script) { return script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance); }
 
         internal static void AwakeTree(GameObject g)
         {
@@ -132,7 +135,7 @@ namespace UnityEngine
             if (position.HasValue) root.ownTransform.localPosition = position.Value;
             if (rotation.HasValue) root.ownTransform.rotation = rotation.Value;
             foreach (var pair in map.Where(p => p.Key is MonoBehaviour))
-                foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+                foreach (FieldInfo f in Serialized(pair.Key))
                     f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
             foreach (MonoBehaviour s in map.Values.OfType<MonoBehaviour>()) scripts.Add(s);
             AwakeTree(root);
