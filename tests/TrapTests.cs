@@ -147,11 +147,14 @@ public class TrapTests : Play
         Until(() => Get<Animator>("bomb(Clone)").last == "startAttack");
         Run("wait 0.98");
         Assert.True(Shown("bomb(Clone)"));
+        MonstersLives onBomb = All<MonstersLives>().OrderBy(m => Mathf.Abs(m.transform.position.x)).First();
+        int lives = onBomb.lives;
         Run("wait 0.02");
         Assert.Equal(4, All<fragment>().Length);
         Assert.True(Get<Tile>("Tile3").trapStayBomb);
         Run("wait 0.02");
         Assert.False(Shown("bomb(Clone)"));
+        Assert.Equal(lives - 4 * VariableStatic.damageBomba, onBomb.lives);
         Until(() => All<fragment>().Length == 0, 3);
     }
 

@@ -248,7 +248,9 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            List<Collider> all = scene.SelectMany(g => g.components).OfType<Collider>().Where(Live).ToList();
+            // An object takes part once its scripts' Start has run, as the engine starts it before its first physics step.
+            List<Collider> all = scene.SelectMany(g => g.components).OfType<Collider>()
+                .Where(c => Live(c) && !c.go.components.OfType<MonoBehaviour>().Any(s => s.awoken && !s.started && s.enabled)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
