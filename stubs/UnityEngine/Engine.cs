@@ -183,13 +183,14 @@ namespace UnityEngine
         }
 
         static bool Live(Component c) { return !c.destroyed && !c.go.prefab && c.go.activeInHierarchy; }
+        static bool StartPending(MonoBehaviour s) { return s.awoken && !s.started && s.enabled; }
 
         public static void Frame()
         {
             frameCount++;
             time += Time.deltaTime;
 
-            foreach (MonoBehaviour s in scripts.Where(s => s.awoken && !s.started && s.enabled && Live(s)).ToList())
+            foreach (MonoBehaviour s in scripts.Where(s => StartPending(s) && Live(s)).ToList())
             {
                 s.started = true;
                 Send(s, "Start");
@@ -250,7 +251,7 @@ namespace UnityEngine
         {
             // An object takes part once its scripts' Start has run, as the engine starts it before its first physics step.
             List<Collider> all = scene.SelectMany(g => g.components).OfType<Collider>()
-                .Where(c => Live(c) && !c.go.components.OfType<MonoBehaviour>().Any(s => s.awoken && !s.started && s.enabled)).ToList();
+                .Where(c => Live(c) && !c.go.components.OfType<MonoBehaviour>().Any(StartPending)).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
