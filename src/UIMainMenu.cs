@@ -19,9 +19,9 @@ public class UIMainMenu : MonoBehaviour {
         for (int lvl = 1; lvl <= AllLvl; ++lvl)
         {
             bool isOpen = (lvl <= L) ? true : false;
-            // GameObject.Find sees only active objects, so lvls must be activated first. Buttons
-            // must be named lvl1 to lvlN.
-            GameObject lvSetActive = GameObject.Find("lvl" + lvl);
+            // Transform.Find also sees the buttons hidden on an earlier visit. Buttons must be
+            // children of lvls named lvl1 to lvlN.
+            GameObject lvSetActive = lvls.transform.Find("lvl" + lvl).gameObject;
             lvSetActive.SetActive(isOpen);
         }
     }

@@ -14,6 +14,8 @@ public class MenuTests : Play
 
         PlayerPrefs.SetInt("lvlWin", 3);
         PlayerPrefs.Save();
+        Run("press MainMenu", "press ChooseLvl");
+        Assert.True(Shown("lvl3"));
         Run("press MainMenu", "press Exit");
         Assert.True(host.Quit);
         new Host(printed.Add).Run("press ChooseLvl");
