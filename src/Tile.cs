@@ -17,7 +17,7 @@ public class Tile : Obj {
 		if(GameObject.FindGameObjectWithTag ("TrapMouse")!= null){
 		Trap = GameObject.FindGameObjectWithTag ("TrapMouse").GetComponent<Traps> ().trap;
 			
-			if (trapStay == true || (Trap.name == "bomb" && trapStayBomb == true)) {
+			if ((Trap.name != "bomb" && trapStay == true) || (Trap.name == "bomb" && trapStayBomb == true)) {
 				if (GameObject.FindGameObjectWithTag ("TrapMouse") != null && GameObject.FindGameObjectWithTag ("TrapMouse").GetComponent<Traps> ().trap.GetComponent<Traps> ().buildOnTile == true) {
 					if (Trap.name == "bomb") {
 						trapStayBomb = false;

@@ -46,6 +46,10 @@ public class TrapTests : Play
         Assert.Null(GameObject.FindGameObjectWithTag("TrapMouse"));
         Assert.All(Tagged("Tile"), tile => Assert.Equal(Color.white, Tint(tile)));
         Assert.Equal(65, Game.steel);
+
+        Place("BtnBomb", 0, -2);
+        Place("BtnBomb", 0, -1.55f);
+        Assert.Equal(45, Game.steel);
     }
 
     [Fact]
