@@ -59,6 +59,8 @@ public class col : Obj
         }
         else
         {
+            // Cleared while the loop waits too, so an enemy entering meanwhile starts no second loop.
+            attackTime = false;
             yield return new WaitForSeconds(0);
         }
         attackTime = true;

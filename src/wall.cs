@@ -31,7 +31,11 @@ public class wall : Obj
            other.GetComponent<Movable>().speed = other.GetComponent<Monster>().speed = 0;
             // Damage only grows, since exiting enemies never lower it.
             damage++;
-            readyAttack = true;
+            // Only the first enemy starts the loop, which then goes on once a second.
+            if (damage == 1)
+            {
+                readyAttack = true;
+            }
             
         }
         

@@ -175,6 +175,18 @@ public class TrapTests : Play
         Assert.Equal("Attack", Get<Animator>("spikes(Clone)").last);
         Run("wait 0.3");
         Assert.Equal(Color.white, goblin.GetComponentInChildren<SpriteRenderer>().color);
+
+        // Goblins that step on the spikes later are hit by the same loop, once a cooldown.
+        var seen = new System.Collections.Generic.Dictionary<MonstersLives, int>();
+        for (int frame = 0; frame < 700; frame++)
+        {
+            Run("wait 0.02");
+            foreach (MonstersLives m in All<MonstersLives>())
+            {
+                if (seen.ContainsKey(m)) Assert.InRange(seen[m] - m.lives, 0, VariableStatic.damageCol);
+                seen[m] = m.lives;
+            }
+        }
     }
 
     [Fact]
@@ -218,7 +230,17 @@ public class TrapTests : Play
         Run("wait 3");
         Assert.Equal(x, stopped.transform.position.x);
         Assert.True(Shown("Barricade(Clone)"));
-        Until(() => !Shown("Barricade(Clone)"), 10);
+        // One loop takes its lives, once a second, however many goblins touch it.
+        int lastHit = -50;
+        for (int frame = 0; frame < 500 && Shown("Barricade(Clone)"); frame++)
+        {
+            int hits = printed.Count;
+            Run("wait 0.02");
+            if (printed.Count == hits) continue;
+            Assert.True(frame - lastHit >= 50);
+            lastHit = frame;
+        }
+        Assert.False(Shown("Barricade(Clone)"));
         Assert.Contains((VariableStatic.livesWall - 1).ToString(), printed);
         Run("wait 1");
         Assert.DoesNotContain(printed, line => line.Contains("Exception"));
