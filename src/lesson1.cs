@@ -88,13 +88,13 @@ public class lesson1 : MonoBehaviour
                 {
                     GameObject.Find("door").renderer.sortingOrder = 1;
                     GameObject.Find("plita_lesson2").renderer.sortingOrder = 0;
-                    GameObject.Find("LessonsBack").SetActive(false);
+                    background.SetActive(false);
                     GameObject.Find("Lessons").GetComponent<lesson1>().lesson_8.SetActive(false);
 
                     GameObject.Find("gnome").GetComponent<gnomes>().letsGo = true;
                     GameObject.Find("MonstersSpawner").GetComponent<MonstersSpawner>().ClickDoor = true;
                 }
-                if (hit.collider.gameObject.name == "steel(Clone)" && GameObject.Find("Lessons") != null)
+                if (hit.collider.gameObject.name == "steel(Clone)" && GameObject.Find("Lesson_9") != null)
                 {
                     lessonNext9();
                 }

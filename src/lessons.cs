@@ -28,7 +28,10 @@ public class lessons : MonoBehaviour {
 
         yield return new WaitForSeconds(2);
 
-        StartCoroutine(OpenTrap());
+        if (open)
+        {
+            StartCoroutine(OpenTrap());
+        }
     }
 
     private IEnumerator OpenTrap()

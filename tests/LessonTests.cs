@@ -44,8 +44,9 @@ public class LessonTests : Play
         Assert.True(Shown("Lesson_8"));
         Assert.Equal(15, Order("door"));
 
-        Run("click door", "wait 1");
+        Run("click door", "click door", "wait 1");
         Assert.False(Shown("Lesson_8") || Shown("LessonsBack"));
+        Assert.DoesNotContain(printed, line => line.Contains("Exception"));
         Assert.True(GameObject.Find("gnome").transform.position.x > -6);
         Until(() => Shown("steel(Clone)"), 20);
         Assert.Equal(0, Time.timeScale);
@@ -55,6 +56,12 @@ public class LessonTests : Play
         Run("click steel(Clone)");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shown("Lesson_9") || Shown("LessonsBack"));
+
+        Run("press Speed");
+        Until(() => !Shown("steel(Clone)"), 5);
+        Until(() => Shown("steel(Clone)"), 60);
+        Run("click steel(Clone)");
+        Assert.Equal(2, Time.timeScale);
     }
 
     [Fact]
