@@ -61,7 +61,7 @@ public class Firegun : Obj
                     // The side is written to the prefab before cloning so the new fireball reads
                     // it in Start.
                     fire.GetComponent<fireball>().side = 1;
-                    GameObject reb = Instantiate(fire) as GameObject;
+                    Instantiate(fire);
 
                     // Leaving the loop after the first match caps it at one fireball per cycle.
                     break;
@@ -75,7 +75,7 @@ public class Firegun : Obj
 
                     fire.transform.position = transform.position;
                     fire.GetComponent<fireball>().side = -1;
-                    GameObject reb = Instantiate(fire) as GameObject;
+                    Instantiate(fire);
 
                     break;
 

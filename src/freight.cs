@@ -28,7 +28,7 @@ public class freight : Obj
             pfbProjectail.transform.position = transform.position;
             // parent is set on the prefab before Instantiate so the clone inherits it.
             pfbProjectail.GetComponent<projectileFreight>().parent = gameObject;
-            GameObject projectail = Instantiate(pfbProjectail) as GameObject;
+            Instantiate(pfbProjectail);
             // The cooldown is waited only after a drop; with no target the trap checks again on
             // the next update.
             yield return new WaitForSeconds(VariableStatic.timeFreight);
