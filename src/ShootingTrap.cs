@@ -10,14 +10,14 @@ public class ShootingTrap : Traps
     public GameObject pfbProjectail;
     public bool trapActive = true;
     public float rangeX = 6;
-    Vector2 Vector2For;
+    Vector2 aimPoint;
     public float rangeY;
 
     void Start()
     {
         // Aim point is offset by rangeX and rangeY from where the trap stands at Start.
-        Vector2For.x = transform.position.x - rangeX;
-        Vector2For.y = transform.position.y - rangeY;
+        aimPoint.x = transform.position.x - rangeX;
+        aimPoint.y = transform.position.y - rangeY;
     }
 
     public void CustomUpdate(float deltaTime)

@@ -15,14 +15,14 @@ public class UIMainMenu : MonoBehaviour {
         lvls.SetActive(true);
         menu.SetActive(false);
         // With no saved lvlWin value, only level 1 is shown.
-        int L = (PlayerPrefs.HasKey("lvlWin")) ? (PlayerPrefs.GetInt("lvlWin")) : (1);
+        int lvlWin = PlayerPrefs.HasKey("lvlWin") ? PlayerPrefs.GetInt("lvlWin") : 1;
         for (int lvl = 1; lvl <= AllLvl; ++lvl)
         {
-            bool isOpen = (lvl <= L) ? true : false;
+            bool isOpen = lvl <= lvlWin;
             // Transform.Find also sees the buttons hidden on an earlier visit. Buttons must be
             // children of lvls named lvl1 to lvlN.
-            GameObject lvSetActive = lvls.transform.Find("lvl" + lvl).gameObject;
-            lvSetActive.SetActive(isOpen);
+            GameObject lvlButton = lvls.transform.Find("lvl" + lvl).gameObject;
+            lvlButton.SetActive(isOpen);
         }
     }
     public void MainMenu()

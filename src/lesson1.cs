@@ -108,7 +108,7 @@ public class lesson1 : MonoBehaviour
             lesson6 = false;
         }
 
-        // The first saw that appears in the scene opens lesson 9.
+        // The first steel drop that appears in the scene opens lesson 9.
         if (GameObject.Find("steel(Clone)") != null && lesson9)
         {
             LessonNext8();
