@@ -49,7 +49,8 @@ public class Host
                 Engine.Frame();
                 break;
             case "press":
-                Button button = Engine.Roots.SelectMany(Active).Where(g => g.name == rest).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
+                GameObject pressed = GameObject.Find(rest);
+                Button button = pressed == null ? null : pressed.GetComponent<Button>();
                 if (button == null)
                 {
                     Engine.Print("No button " + rest + " is on screen.");

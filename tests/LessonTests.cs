@@ -13,7 +13,7 @@ public class LessonTests : Play
     [Fact]
     public void TheTutorialOfLevelOneRunsItsStepsInTurn()
     {
-        Run("press ChooseLvl", "press lvl1", "wait 0.04");
+        Level(1);
         Assert.True(Shown("Lesson_1") && Shown("LessonsBack"));
 
         Run("press LessonNext1");
